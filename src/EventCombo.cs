@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EventCombo : MonoBehaviour
+{
+	public void OnOver()
+	{
+		gameObject.SetActiveRecursively(false);
+	}
+}

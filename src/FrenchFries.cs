@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class FrenchFries : FoodBase {
+	
+	/// <summary>
+	/// Picking this food sends its own message to the player.
+	/// </summary>
+	public override void OnHitted (GameObject player){
+		player.SendMessage("HitFrenchFries");
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class PunishTime : MonoBehaviour
+{
+	public SpriteText sp_time;
+	
+	public void OnAnimationOver()
+	{
+		gameObject.SetActiveRecursively(false);
+	}
+	
+	public void disPlayTime(string title)
+	{
+		sp_time.Text = title;
+
+		animation.Stop();
+		animation.Play("Ani_PunishTime");
+	}
+}
