@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BluetoothInfo : MonoBehaviour
+{
+	public int playerScore;
+
+	public void SetPlayerPosition()
+	{
+	}
+}

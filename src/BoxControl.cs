@@ -1,0 +1,8 @@
+using System.Collections;
+using UnityEngine;
+
+public class BoxControl : MonoBehaviour
+{
+	public Queue[] proppool;
+	public Queue[] foodpool;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GroundControl : MonoBehaviour
+{
+	public float addition_speed;
+}
