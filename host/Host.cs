@@ -90,7 +90,7 @@ public class Host
 				GUI.Drawn b = GUI.lastFrame.FirstOrDefault(d => d.kind == "button" && d.text == label);
 				if (b == null) return "error: no button " + label;
 				GUI.click = new Vector2(b.rect.x + b.rect.width / 2, b.rect.y + b.rect.height / 2);
-				Frames(1);
+				Frames(2);
 				break;
 			case "wait":
 				Frames(Math.Max(1, (int)Math.Round(float.Parse(w[1], inv) * 30)));
@@ -126,6 +126,7 @@ public class Host
 		List<string> s = new List<string> { "level " + Application.loadedLevel };
 		foreach (GUI.Drawn d in GUI.lastFrame) s.Add(d.kind + ": " + d.text + (d.kind == "button" && !d.enabled ? " (disabled)" : ""));
 		Camera cam = Camera.main;
+		if (cam != null) s.Add("camera facing " + Math.Round(cam.transform.eulerAngles.y));
 		foreach (GameObject go in Engine.objects.Where(o => o.active))
 		{
 			SpriteText st = go.GetComponent<SpriteText>();

@@ -32,18 +32,20 @@ public static class Fresh
 		return new Host(prefsFile);
 	}
 
-	/// <summary>A first run that has reached the menu, with these saves written over the seeded ones.</summary>
+	/// <summary>A first run that has reached the menu, with these saves written before it starts.</summary>
 	public static Host Menu(params object[] saves)
 	{
 		Host host = Start();
-		host.Do("wait 0.1");
 		for (int i = 0; i + 1 < saves.Length; i += 2)
 		{
 			if (saves[i + 1] is int) PlayerPrefs.SetInt((string)saves[i], (int)saves[i + 1]);
 			else PlayerPrefs.SetString((string)saves[i], (string)saves[i + 1]);
 		}
-		Setting.Init();
 		host.Do("wait 0.1");
 		return host;
 	}
+
+	public static GameObject Find(string name) { return Host.Find(name, true); }
+
+	public static float Yaw() { return Camera.main.transform.eulerAngles.y; }
 }

@@ -260,7 +260,8 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) Wake(go);
 		}
 
-		static IEnumerable<MonoBehaviour> Behaviours(bool started)
+		/// <summary>Enabled behaviours of active objects, each started before it is first called.</summary>
+		static IEnumerable<MonoBehaviour> Behaviours()
 		{
 			foreach (GameObject go in objects.ToArray())
 			{
@@ -268,7 +269,13 @@ namespace UnityEngine
 				foreach (Component c in go.components.ToArray())
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb != null && mb.enabled && mb.awoken && mb.started == started && go.active && go.components.Contains(mb)) yield return mb;
+					if (mb == null || !mb.enabled || !mb.awoken || !go.active || !go.components.Contains(mb)) continue;
+					if (!mb.started)
+					{
+						mb.started = true;
+						Call(mb, "Start");
+					}
+					if (mb.enabled && go.active) yield return mb;
 				}
 			}
 		}
@@ -282,9 +289,9 @@ namespace UnityEngine
 			List<Action> now = later;
 			later = new List<Action>();
 			foreach (Action a in now) a();
-			foreach (MonoBehaviour mb in Behaviours(false)) { mb.started = true; Call(mb, "Start"); }
-			foreach (MonoBehaviour mb in Behaviours(true)) Call(mb, "FixedUpdate");
-			foreach (MonoBehaviour mb in Behaviours(true)) Call(mb, "Update");
+			foreach (MonoBehaviour mb in Behaviours()) {}
+			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "FixedUpdate");
+			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "Update");
 			foreach (GameObject go in objects.ToArray())
 			{
 				if (!go.active) continue;
@@ -306,7 +313,7 @@ namespace UnityEngine
 			Triggers();
 			Visibility();
 			GUI.drawn = new List<GUI.Drawn>();
-			foreach (MonoBehaviour mb in Behaviours(true))
+			foreach (MonoBehaviour mb in Behaviours())
 			{
 				GUI.enabled = true;
 				Call(mb, "OnGUI");
