@@ -55,6 +55,7 @@ public class StoreManager : MonoBehaviour
 		}
 		
 		Debug.Log("Purchasing coins: " + productId);
+		AppStore.Purchase(productId, gameObject);
         
 	    objWait.SetActiveRecursively(true);
 	    bFontFlicker = true;
@@ -76,6 +77,7 @@ public class StoreManager : MonoBehaviour
 		}
 		
 		Debug.Log("Purchasing favorite food: " + productId);
+		AppStore.Purchase(productId, gameObject);
 		
 		objWait.SetActiveRecursively(true);
     	bFontFlicker = true;
@@ -94,6 +96,7 @@ public class StoreManager : MonoBehaviour
 			_buyFullversionGui = buyGUI;
 			
 			string productId = "pr_fullversion";
+			AppStore.Purchase(productId, gameObject);
 
 			objWait.SetActiveRecursively(true);
     		bFontFlicker = true;
