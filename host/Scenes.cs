@@ -14,6 +14,7 @@ public static partial class Scenes
 		{
 			case 0: Loading(); break;
 			case 1: Menu(); break;
+			case 3: LogoScene(); break;
 		}
 	}
 
@@ -79,6 +80,27 @@ public static partial class Scenes
 		for (int i = 0; i < 12; i++) em.Emitters[i] = Obj("Emitter" + i, 0, 0, 0, fx.transform, typeof(ParticleEmitter)).GetComponent<ParticleEmitter>();
 		em.Emitters[1].gameObject.AddComponent<BoxCollider>().enabled = false;
 		return em;
+	}
+
+	/// <summary>Level 3, the intro logo: the camera circles the letters, which then fly together.</summary>
+	static void LogoScene()
+	{
+		GameObject cam = Obj("MainCamera", 0, 2, -8, null, typeof(Camera), typeof(Logo));
+		cam.transform.LookAt(Vector3.zero);
+		Logo logo = cam.GetComponent<Logo>();
+		GameObject ani = Obj("LogoAnimation", 0, 0, 0, null, typeof(Animation));
+		ani.GetComponent<Animation>().clip = Clip(ani, "idle", 3);
+		ani.GetComponent<Animation>().playAutomatically = false;
+		logo.ani = ani.GetComponent<Animation>();
+		logo.speed = 1.5f;
+		logo.objScene = Obj("Scene", 0, 0, 0, null);
+		logo.fonts = new Transform[4];
+		logo.m_fonts = new Transform[4];
+		for (int i = 0; i < 4; i++)
+		{
+			logo.fonts[i] = Obj("Letter" + (i + 1), i - 1.5f, 1, 0, logo.objScene.transform, typeof(GUIText)).transform;
+			logo.m_fonts[i] = Obj("Mirror" + (i + 1), i - 1.5f, -1, 0, logo.objScene.transform).transform;
+		}
 	}
 
 	static void Loading()

@@ -11,6 +11,10 @@ using System.Text;
 /// </summary>
 public class VersionManager : MonoBehaviour {
 
+	// The version server this asks.
+	public string host = "www.gameversion.example";
+	public int port = 80;
+
 	bool _checkFOADone = false;
 	bool _toSetVersion = false;
 	bool _loadCalled = false;
@@ -37,9 +41,9 @@ public class VersionManager : MonoBehaviour {
 	public void CheckFOA(string app){
 		_app = app;
 		try{
-			IPHostEntry hostInfo = Dns.GetHostEntry("www.gameversion.example");
+			IPHostEntry hostInfo = Dns.GetHostEntry(host);
 			IPAddress address = hostInfo.AddressList[0];
-			IPEndPoint end = new IPEndPoint(address, 80);
+			IPEndPoint end = new IPEndPoint(address, port);
 			_sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 			// If DNS or the connect throws, no callback ever sets the flags, so the timed fallback
 			// below is what lets the menu still load.
@@ -65,7 +69,12 @@ public class VersionManager : MonoBehaviour {
 	public void connectCallback(IAsyncResult asyncConnect)
 	{
 		Socket sock = (Socket)asyncConnect.AsyncState;
-		sock.EndConnect(asyncConnect);
+		try{
+			sock.EndConnect(asyncConnect);
+		}catch(System.Exception ex){
+			Debug.Log(ex.ToString());
+			return;
+		}
 		if(!sock.Connected)
 		{
 			_checkFOADone = true;
