@@ -139,7 +139,12 @@ public class Host
 			if (c == null || !c.enabled || cam == null || go.GetComponent<GUITexture>() != null) continue;
 			Vector3 p = cam.WorldToScreenPoint(go.transform.position);
 			if (p.z > 0 && p.x >= 0 && p.x <= UnityEngine.Screen.width && p.y >= 0 && p.y <= UnityEngine.Screen.height)
-				s.Add("object " + go.name);
+			{
+				// Pooled objects are named by their pool's index: their script tells what they are.
+				int index;
+				MonoBehaviour script = go.GetComponent<MonoBehaviour>();
+				s.Add("object " + go.name + (int.TryParse(go.name, out index) && script != null ? " " + script.GetType().Name : ""));
+			}
 		}
 		return s;
 	}

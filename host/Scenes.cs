@@ -14,6 +14,7 @@ public static partial class Scenes
 		{
 			case 0: Loading(); break;
 			case 1: Menu(); break;
+			case 2: Run(); break;
 			case 3: LogoScene(); break;
 		}
 	}

@@ -9,7 +9,7 @@ public class Data : MonoBehaviour
 	
 	private List<float> SpaceList = new List<float>();
 	
-	private int[] dspace = new int[]
+	public int[] dspace = new int[]
 	{
 		1, 2, 3, 1, 1, 3, 3, 3, 3
 	};

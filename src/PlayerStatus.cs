@@ -798,6 +798,7 @@ public class PlayerStatus : MonoBehaviour
         soundControl.Play("ACDrum");
         effectManager.Emitters[9].gameObject.transform.position = new Vector3(transform.position.x, 0.23f, transform.position.z);
         effectManager.ShowEffect(9);
+        StartCoroutine(yieldDrum());
     }
 
     private IEnumerator yieldDrum()

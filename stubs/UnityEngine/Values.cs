@@ -95,7 +95,8 @@ namespace UnityEngine
 		static System.Random rng = new System.Random();
 		public static int seed { set { rng = new System.Random(value); } }
 		public static float value { get { return (float)rng.NextDouble(); } }
-		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+		/// <summary>The top is excluded; with the bounds the wrong way round, the values run from min toward max.</summary>
+		public static int Range(int min, int max) { return max == min ? min : max > min ? rng.Next(min, max) : min - rng.Next(0, min - max); }
 		public static float Range(float min, float max) { return min + (max - min) * value; }
 	}
 
