@@ -22,13 +22,16 @@ public class GenericGameCenterManager
 
 	public void PostScore(string categoryId, int score)
 	{
+		GameCenterManager.ReportScore(categoryId, score);
 	}
 	
     public void ShowLeaderBoard(string categoryId)
     {
+        GameCenterManager.ShowLeaderboard(categoryId);
     }
 
     public void ReportAchievement(string achname,float percent)
     {
+        GameCenterManager.ReportAchievement(achname, percent);
     }
 }

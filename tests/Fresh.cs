@@ -45,7 +45,7 @@ public static class Fresh
 		return host;
 	}
 
-	public static GameObject Find(string name) { return Host.Find(name, true); }
+	public static GameObject Find(string name, bool inactive = true) { return Host.Find(name, inactive); }
 
 	public static float Yaw() { return Camera.main.transform.eulerAngles.y; }
 }
