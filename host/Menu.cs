@@ -63,6 +63,7 @@ public static partial class Scenes
 		GameObject clicked = Obj("OnlineButton", 0, 0, 0, GameObject.Find("Online").transform, typeof(OnlineEvent));
 		Clip(clicked, "Ani_Clicked", 0.5f, "0.5:ClickedEnd");
 		Clip(clicked, "Ani_Center", 0.5f);
+		Solid("P2P", Ahead(front, -1.1f, -0.6f, 4), 0.5f, null, typeof(P2PConnection));
 		Solid("Shop", Ahead(front, 1.1f, -1.4f, 4), 0.5f, null);
 		GameObject gram = Solid("Gramophone", Ahead(front, 1.1f, 0.4f, 4), 0.5f, null, typeof(Gramophone));
 		GameObject record = Obj("Record", 0, 0, 0, gram.transform);

@@ -233,7 +233,9 @@ public static partial class Scenes
 			hud.comboEffect.pool[i] = pop.transform;
 		}
 		hud.P2PManager = Obj("BattleMode", 0, 0, 0, t, typeof(BluetoothInfo)).GetComponent<BluetoothInfo>();
-		hud.P2PManager.gameObject.active = false;
+		hud.P2PManager.playerMark = Image("PlayerMark", 0.92f, 0.3f, 30, 30, hud.P2PManager.transform).transform;
+		hud.P2PManager.opponentMark = Image("OpponentMark", 0.96f, 0.3f, 30, 30, hud.P2PManager.transform).transform;
+		hud.P2PManager.gameObject.SetActiveRecursively(false);
 		return hud;
 	}
 }
