@@ -104,7 +104,6 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public GameObject gameObject { get { return this; } }
 
 		public void SendMessage(string methodName) { Engine.Send(this, methodName, null, false, true); }
