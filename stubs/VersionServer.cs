@@ -1,6 +1,7 @@
 // Stand-in for the version server VersionManager asks: a small TCP server on 127.0.0.1 that answers each
 // request with the version text it was started with.
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -29,7 +30,7 @@ public class VersionServer : IDisposable
 				using (TcpClient client = listener.AcceptTcpClient())
 				{
 					NetworkStream stream = client.GetStream();
-					stream.Read(new byte[1024], 0, 1024);
+					new StreamReader(stream).ReadLine();
 					byte[] answer = Encoding.ASCII.GetBytes(version + "\r\n");
 					stream.Write(answer, 0, answer.Length);
 				}

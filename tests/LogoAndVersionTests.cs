@@ -67,7 +67,7 @@ public class LogoAndVersionTests
 			while (Application.loadedLevel != 1 && clock.ElapsedMilliseconds < 3000)
 			{
 				host.Frames(1);
-				System.Threading.Thread.Sleep(5);
+				System.Threading.Thread.Sleep(10);
 			}
 		}
 		Assert.Equal(1, Application.loadedLevel);

@@ -289,6 +289,7 @@ namespace UnityEngine
 			List<Action> now = later;
 			later = new List<Action>();
 			foreach (Action a in now) a();
+			// Start for the behaviours that have not had it.
 			foreach (MonoBehaviour mb in Behaviours()) {}
 			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "FixedUpdate");
 			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "Update");
