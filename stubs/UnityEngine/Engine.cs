@@ -18,7 +18,7 @@ namespace UnityEngine
 		internal static AsyncOperation pendingLoad;
 		static bool building;
 		static List<Action> later = new List<Action>();
-		static HashSet<long> overlaps = new HashSet<long>();
+		static HashSet<Tuple<BoxCollider, BoxCollider>> overlaps = new HashSet<Tuple<BoxCollider, BoxCollider>>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
 		/// <summary>A fresh engine: empty scene, time at zero, saves in the file named (in memory for null).</summary>
@@ -126,6 +126,12 @@ namespace UnityEngine
 			if (routine != null && c is MonoBehaviour) ((MonoBehaviour)c).StartCoroutine(routine);
 		}
 
+		/// <summary>A lifecycle message to every MonoBehaviour of the object.</summary>
+		static void CallAll(GameObject go, string name, object value = null)
+		{
+			foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour) Call(c, name, value);
+		}
+
 		/// <summary>SendMessage: every MonoBehaviour of the object, disabled ones included.</summary>
 		internal static void Send(GameObject go, string name, object value, bool hasValue, bool require)
 		{
@@ -198,8 +204,7 @@ namespace UnityEngine
 					}
 				p[1].Copied();
 			}
-			Wake(copy);
-			foreach (Transform child in copy.transform) WakeTree(child.gameObject);
+			WakeTree(copy);
 			if (comp == null) return copy;
 			return map[comp];
 		}
@@ -341,7 +346,7 @@ namespace UnityEngine
 				BoxCollider b = go.active ? go.GetComponent<BoxCollider>() : null;
 				if (b != null && b.enabled) boxes.Add(b);
 			}
-			HashSet<long> now = new HashSet<long>();
+			HashSet<Tuple<BoxCollider, BoxCollider>> now = new HashSet<Tuple<BoxCollider, BoxCollider>>();
 			foreach (BoxCollider a in boxes)
 			{
 				if (a.GetComponent<Rigidbody>() == null) continue;
@@ -353,11 +358,11 @@ namespace UnityEngine
 					Vector3 bmin, bmax;
 					b.Bounds(out bmin, out bmax);
 					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y || amin.z > bmax.z || bmin.z > amax.z) continue;
-					long key = ((long)a.GetHashCode() << 32) ^ (uint)b.GetHashCode();
-					now.Add(key);
-					if (overlaps.Contains(key)) continue;
-					foreach (Component c in b.gameObject.components.ToArray()) if (c is MonoBehaviour) Call(c, "OnTriggerEnter", a);
-					foreach (Component c in a.gameObject.components.ToArray()) if (c is MonoBehaviour) Call(c, "OnTriggerEnter", b);
+					Tuple<BoxCollider, BoxCollider> pair = Tuple.Create(a, b);
+					now.Add(pair);
+					if (overlaps.Contains(pair)) continue;
+					CallAll(b.gameObject, "OnTriggerEnter", a);
+					CallAll(a.gameObject, "OnTriggerEnter", b);
 				}
 			}
 			overlaps = now;
@@ -376,7 +381,7 @@ namespace UnityEngine
 				if (r.visible && !seen)
 				{
 					r.visible = false;
-					foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour) Call(c, "OnBecameInvisible");
+					CallAll(go, "OnBecameInvisible");
 				}
 				else r.visible = seen;
 			}
