@@ -62,6 +62,13 @@ public class Host
 		return new Vector2(p.x, p.y);
 	}
 
+	/// <summary>Whether the camera sees a world point: in front of it and on the screen.</summary>
+	static bool Sees(Camera cam, Vector3 at)
+	{
+		Vector3 p = cam.WorldToScreenPoint(at);
+		return p.z > 0 && p.x >= 0 && p.x <= UnityEngine.Screen.width && p.y >= 0 && p.y <= UnityEngine.Screen.height;
+	}
+
 	/// <summary>Runs one command; returns what it printed.</summary>
 	public string Do(string line)
 	{
@@ -76,7 +83,7 @@ public class Host
 			case "tap":
 				GameObject go = w.Length > 1 ? Find(w[1], false) : null;
 				if (go == null) return "error: no active object " + (w.Length > 1 ? w[1] : "");
-				if (go.GetComponent<GUITexture>() == null && Camera.main == null) return "error: no main camera";
+				if (go.GetComponent<GUITexture>() == null && (Camera.main == null || !Sees(Camera.main, go.transform.position))) return "error: " + w[1] + " is not on screen";
 				Touch(PointOf(go));
 				break;
 			case "touch":
@@ -102,12 +109,14 @@ public class Host
 			case "send":
 				GameObject target = w.Length > 2 ? Find(w[1], true) : null;
 				if (target == null) return "error: usage send OBJECT METHOD [ARG], with a scene object";
+				// Purchase answers come only from the app-store stand-in.
+				if (target.GetComponent<StoreManager>() != null) return "error: the store answers only through the app store";
 				if (w.Length < 4) target.SendMessage(w[2]);
 				else
 				{
 					int n;
-					object arg = Find(w[3], true);
-					target.SendMessage(w[2], arg ?? (int.TryParse(w[3], out n) ? (object)n : string.Join(" ", w.Skip(3))));
+					object arg = int.TryParse(w[3], out n) ? n : (object)Find(w[3], true);
+					target.SendMessage(w[2], arg ?? string.Join(" ", w.Skip(3)));
 				}
 				Frames(1);
 				break;
@@ -130,15 +139,14 @@ public class Host
 		foreach (GameObject go in Engine.objects.Where(o => o.active))
 		{
 			SpriteText st = go.GetComponent<SpriteText>();
-			if (st != null && st.Text != "") s.Add("text " + go.name + ": " + st.Text);
+			if (st != null && st.Text != "" && cam != null && Sees(cam, go.transform.position)) s.Add("text " + go.name + ": " + st.Text);
 			GUIText gt = go.GetComponent<GUIText>();
 			if (gt != null && gt.enabled && gt.text != "") s.Add("text " + go.name + ": " + gt.text);
 			GUITexture tex = go.GetComponent<GUITexture>();
 			if (tex != null && tex.enabled) s.Add("image " + go.name + (tex.texture != null ? " " + tex.texture.name : ""));
 			Collider c = go.GetComponent<Collider>();
 			if (c == null || !c.enabled || cam == null || go.GetComponent<GUITexture>() != null) continue;
-			Vector3 p = cam.WorldToScreenPoint(go.transform.position);
-			if (p.z > 0 && p.x >= 0 && p.x <= UnityEngine.Screen.width && p.y >= 0 && p.y <= UnityEngine.Screen.height)
+			if (Sees(cam, go.transform.position))
 			{
 				// Pooled objects are named by their pool's index: their script tells what they are.
 				int index;

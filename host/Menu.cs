@@ -73,13 +73,14 @@ public static partial class Scenes
 		Clip(speaker, "Ani_Speaker", 1);
 		speaker.GetComponent<Speaker>().soundControl = sound;
 
-		// The rank boards: Ani_Rank raises them (the timing board), Ani_RankB lowers them.
-		GameObject ranks = Obj("Ranks", -4, -0.5f, 2, null);
-		Clip(ranks, "Ani_Rank", 0.5f).movesTo = new Vector3(-4, 0.5f, 2);
-		Clip(ranks, "Ani_RankB", 0.5f).movesTo = new Vector3(-4, -0.5f, 2);
+		// The rank boards by the Watch: Ani_Rank raises the timing board to where the normal one stood and
+		// the normal one out of every view, Ani_RankB the reverse.
+		GameObject ranks = Obj("Ranks", -4.5f, -0.5f, -0.6f, null);
+		Clip(ranks, "Ani_Rank", 0.5f).movesTo = new Vector3(-4.5f, 7.5f, -0.6f);
+		Clip(ranks, "Ani_RankB", 0.5f).movesTo = new Vector3(-4.5f, -0.5f, -0.6f);
 		cc.tr_ranks = ranks.transform;
-		cc.ranksNormal = RankBoard("NormalRanks", ranks.transform);
-		cc.ranksTimer = RankBoard("TimerRanks", ranks.transform);
+		cc.ranksNormal = RankBoard("NormalRanks", 1.8f, ranks.transform);
+		cc.ranksTimer = RankBoard("TimerRanks", -6.2f, ranks.transform);
 		GameObject watch = Solid("Watch", Ahead(front, -1.1f, 0.4f, 4), 0.5f, null, typeof(Watch));
 		Clip(Obj("Bells", 0, 0, 0, watch.transform), "Ani_bells", 1);
 		watch.GetComponent<Watch>().tr_ranks = ranks.transform;
@@ -103,7 +104,7 @@ public static partial class Scenes
 		StoreManager sm = store.GetComponent<StoreManager>();
 		sm.totalMoney = moneyLabel.GetComponent<SpriteText>();
 		sm.foodsAmount = amounts;
-		sm.objWait = Obj("Wait", 0, 0, 0, store.transform);
+		sm.objWait = Obj("Wait", 0, 0, 2, cam.transform);
 		sm.sptTextWait = Obj("WaitText", 0, 0, 0, sm.objWait.transform, typeof(SpriteText)).GetComponent<SpriteText>();
 		sm.sptTextWait.Text = "Please wait...";
 		sm.objWait.SetActiveRecursively(false);
@@ -128,15 +129,16 @@ public static partial class Scenes
 		Solid("BigMap", Ahead(bigMapView, 0, 0, 4), 1f, null);
 
 		// The wardrobe: a rack with each role's gift boxes (moved to the chosen role's clothesX), the body boxes, the avatars.
+		// The groups stand 5 apart along x, the front camera's line of sight, so the roles not chosen are in no view.
 		Transform rack = Obj("Clothes", 0, 0, 0, null).transform;
 		cc.avatar = new Avatar[3];
 		string[][] constraints = { new[] { "1:2:3", "4:5" }, new[] { "1:2", "6:7" }, new[] { "1:2" } };
 		for (int r = 0; r < 3; r++)
 		{
-			Transform group = Obj(Roles[r], 10 * r, 0, 0, rack).transform;
+			Transform group = Obj(Roles[r], 5 * r, 0, 0, rack).transform;
 			for (int id = 1; id <= ClothesCounts[r]; id++)
 			{
-				Vector3 at = Ahead(clothesView, -1.2f + 0.6f * ((id - 1) % 5), 0.8f - 0.7f * ((id - 1) / 5), 4) + new Vector3(10 * r, 0, 0);
+				Vector3 at = Ahead(clothesView, -1.2f + 0.6f * ((id - 1) % 5), 0.8f - 0.7f * ((id - 1) / 5), 4) + new Vector3(5 * r, 0, 0);
 				GameObject shown = Obj(Roles[r] + "Clothes" + id, 0, 0, 0, group);
 				shown.transform.position = at + new Vector3(0, 0.3f, 0);
 				shown.active = false;
@@ -152,7 +154,7 @@ public static partial class Scenes
 			Avatar avatar = player.GetComponent<Avatar>();
 			avatar.roleID = r;
 			avatar.rolename = Roles[r];
-			avatar.clothesX = -10 * r;
+			avatar.clothesX = -5 * r;
 			avatar.Constraint = constraints[r];
 			BodyBox body = Solid(Roles[r] + "Box", Ahead(clothesView, -1 + r, -0.9f, 4), 0.5f, null, typeof(BodyBox), typeof(Animation)).GetComponent<BodyBox>();
 			body.Player = avatar;
@@ -165,9 +167,9 @@ public static partial class Scenes
 		cc.Pepe.GetComponent<PepeAI>().Door = cc.Door;
 	}
 
-	static SpriteText[] RankBoard(string name, Transform parent)
+	static SpriteText[] RankBoard(string name, float y, Transform parent)
 	{
-		Transform board = Obj(name, 0, 0, 0, parent).transform;
+		Transform board = Obj(name, 0, y, 0, parent).transform;
 		SpriteText[] ranks = new SpriteText[9];
 		for (int i = 0; i < 9; i++) ranks[i] = Obj((i + 1).ToString(), 0, -0.2f * i, 0, board, typeof(SpriteText)).GetComponent<SpriteText>();
 		return ranks;

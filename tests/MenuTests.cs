@@ -95,7 +95,7 @@ public class MenuTests
 		Assert.Equal("monkey", PlayerPrefs.GetString("RoleName"));
 		Assert.Equal(2, PlayerPrefs.GetInt("bodyBox1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("bodyBox0"));
-		Assert.Contains("text MoneyLabel: $ 10000", host.Do("show"));
+		Assert.Equal("$ 10000", Fresh.Find("MoneyLabel").GetComponent<SpriteText>().Text);
 		Assert.True(Fresh.Find("monkeyAvatar").active);
 		Assert.False(Fresh.Find("rabbitAvatar").active);
 
@@ -142,6 +142,21 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void AnotherRolesGiftBoxesAreInNoViewNorTapped()
+	{
+		Host host = Fresh.Menu("RoleName", "panda", "RoleID", 2, "bodyBox0", 1, "bodyBox2", 2, "Food2", 400);
+		Assert.DoesNotContain("rabbitGift", host.Do("show"));
+		Assert.StartsWith("error", host.Do("tap rabbitGift7"));
+		host.Do("touch 60 484");
+		Assert.DoesNotContain("label", host.Do("show"));
+		host.Do("tap Wardrobe");
+		host.Do("wait 2");
+		string screen = host.Do("show");
+		Assert.Contains("object pandaGift6", screen);
+		Assert.DoesNotContain("rabbitGift", screen);
+	}
+
+	[Fact]
 	public void OwnedClothesGoOnAndOffAndAGroupKeepsOne()
 	{
 		Host host = Fresh.Menu("rabbitC1", 1, "rabbitC2", 1, "rabbitC4", 1);
@@ -165,22 +180,26 @@ public class MenuTests
 	[Fact]
 	public void TheWatchSwitchesGameModeAndRankBoard()
 	{
-		Host host = Fresh.Menu("NScore1", 500, "TScore2", 70);
+		Host host = Fresh.Menu("NScore1", 900, "TScore1", 70);
 		string screen = host.Do("show");
-		Assert.Contains("text 1: 1.  500", screen);
-		Assert.Contains("text 2: 2.  70", screen);
+		Assert.Contains("text 1: 1.  900", screen);
+		Assert.DoesNotContain("1.  70", screen);
 		host.Do("wait 1");
 		host.Do("tap Watch");
 		Assert.Equal(1, PlayerPrefs.GetInt("gmmode"));
 		Assert.Contains("text Mode: TIMING", host.Do("show"));
 		host.Do("wait 1");
-		Assert.True(Fresh.Find("Ranks").transform.position.y > 0);
+		screen = host.Do("show");
+		Assert.Contains("text 1: 1.  70", screen);
+		Assert.DoesNotContain("1.  900", screen);
 		host.Do("tap Watch");
 		Assert.Equal(0, PlayerPrefs.GetInt("gmmode"));
 		Assert.Equal(Config.NORMAL, Config.GAME_MODEL);
 		Assert.Contains("text Mode: SURVIVAL", host.Do("show"));
 		host.Do("wait 1");
-		Assert.True(Fresh.Find("Ranks").transform.position.y < 0);
+		screen = host.Do("show");
+		Assert.Contains("text 1: 1.  900", screen);
+		Assert.DoesNotContain("1.  70", screen);
 	}
 
 	[Fact]

@@ -35,6 +35,17 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void ATypedPaidAnswerIsRefused()
+	{
+		Host host = Fresh.Menu("RMB", 1000);
+		Assert.StartsWith("error", host.Do("send Store OnPurchaseCompleted prf_30000_coins"));
+		Assert.StartsWith("error", host.Do("send Store OnPurchaseCompleted prf_299_carrots"));
+		Assert.StartsWith("error", host.Do("send Store OperateMoney 30000"));
+		Assert.Equal(1000, PlayerPrefs.GetInt("RMB"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Food0"));
+	}
+
+	[Fact]
 	public void FoodPacksAreNamedForTheRoleAndAddItsFood()
 	{
 		Host host = Fresh.Menu("RoleName", "monkey", "RoleID", 1);
