@@ -93,7 +93,13 @@ public class VersionManager : MonoBehaviour {
 	public void sendCallback(IAsyncResult asyncSend)
 	{
         Socket sock = (Socket)asyncSend.AsyncState;
-		int sendBytes = sock.EndSend(asyncSend);
+		int sendBytes;
+		try{
+			sendBytes = sock.EndSend(asyncSend);
+		}catch(System.Exception ex){
+			Debug.Log(ex.ToString());
+			return;
+		}
 		// The reply is read in one receive of at most 1024 bytes; anything longer is cut off.
 		StateObject so = new StateObject(1024, sock);
 		try{
@@ -106,7 +112,13 @@ public class VersionManager : MonoBehaviour {
 	public void receiveCallback(IAsyncResult asyncReceive)
 	{
 		StateObject so= (StateObject)asyncReceive.AsyncState;
-		int receivedBytes = so.sSocket.EndReceive(asyncReceive);
+		int receivedBytes;
+		try{
+			receivedBytes = so.sSocket.EndReceive(asyncReceive);
+		}catch(System.Exception ex){
+			Debug.Log(ex.ToString());
+			return;
+		}
 		string response = Encoding.ASCII.GetString(so.sBuffer, 0, receivedBytes);
 		so.sSocket.Close();
 		_ver = response;

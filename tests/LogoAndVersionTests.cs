@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -56,11 +58,14 @@ public class LogoAndVersionTests
 		return vm;
 	}
 
-	[Fact]
-	public void TheVersionServerAnswerIsSavedAndTheMenuLoads()
+	[Theory]
+	[InlineData("1.0.F", 1)]
+	[InlineData("2.4.0", 0)]
+	public void TheVersionServerAnswerIsSavedAndTheMenuLoads(string version, int promo)
 	{
 		Host host = CountingMenus();
-		using (VersionServer server = new VersionServer("1.0.F"))
+		GlobalConfig.AdEnabled = false;
+		using (VersionServer server = new VersionServer(version))
 		{
 			Checking(host, server.Port);
 			Stopwatch clock = Stopwatch.StartNew();
@@ -71,25 +76,32 @@ public class LogoAndVersionTests
 			}
 		}
 		Assert.Equal(1, Application.loadedLevel);
-		Assert.Equal("1.0.F", PlayerPrefs.GetString("version"));
-		Assert.Equal(1, PlayerPrefs.GetInt("promo"));
-		Assert.True(GlobalConfig.AdEnabled);
+		Assert.Equal(version, PlayerPrefs.GetString("version"));
+		Assert.Equal(promo, PlayerPrefs.GetInt("promo"));
+		Assert.Equal(promo == 1, GlobalConfig.AdEnabled);
 		host.Do("wait 6");
 		Assert.Equal(1, menusBuilt);
 	}
 
-	[Fact]
-	public void WithNoServerTheMenuLoadsAfterFiveSeconds()
+	/// <summary>A closed port, or a server that accepts and never answers: the menu loads after 5 s, once.</summary>
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void WithNoServerTheMenuLoadsAfterFiveSeconds(bool silent)
 	{
 		Host host = CountingMenus();
-		int port;
-		using (VersionServer closed = new VersionServer("")) port = closed.Port;
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		if (!silent) listener.Stop();
 		PlayerPrefs.SetString("version", "0.0.0");
 		Checking(host, port);
 		System.Threading.Thread.Sleep(200);
 		host.Do("wait 4.8");
 		Assert.Equal(0, Application.loadedLevel);
 		host.Do("wait 0.3");
+		System.Threading.Thread.Sleep(200);
+		listener.Stop();
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal("0.0.0", PlayerPrefs.GetString("version"));
 		Assert.Equal(1, menusBuilt);
