@@ -146,19 +146,20 @@ public static partial class Scenes
 
 	static HUD Hud(PlayerStatus ps, SoundControl sound)
 	{
-		GameObject root = Obj("HUD", 0, 0, 0, null, typeof(HUD), typeof(GUIControl));
+		GameObject root = Obj("HUD", 0, 0, 0, null, typeof(GUIControl), typeof(HUD));
 		root.GetComponent<GUIControl>().enabled = false;
 		HUD hud = root.GetComponent<HUD>();
 		Transform t = root.transform;
 		hud.soundControl = sound;
 		hud.playerStatus = ps;
 
-		hud.hudGroup = Obj("HudGroup", 0, 0, 0, t);
+		// The group stands mid-screen, its children placed relative to it: HUD's results offsets assume this.
+		hud.hudGroup = Obj("HudGroup", 0.5f, 0.5f, 0, t);
 		Transform g = hud.hudGroup.transform;
 		hud.gui_score = Label("Score", 0.5f, 0.95f, "0", g);
 		hud.gui_HightScore = Label("HighScore", 0.8f, 0.95f, "0", g);
-		hud.gui_foodcount = Label("FoodCount", 0.85f, 0.88f, "", g);
-		hud.gui_coincount = Label("CoinCount", 0.85f, 0.84f, "", g);
+		hud.gui_foodcount = Label("FoodCount", 0.85f, 0.88f, "0", g);
+		hud.gui_coincount = Label("CoinCount", 0.85f, 0.84f, "0", g);
 		hud.gui_time = Label("Clock", 0.5f, 0.9f, "", g);
 		hud.gui_food = Image("FoodIcon", 0.8f, 0.88f, 32, 32, g);
 		hud.gui_coins = Image("CoinIcon", 0.8f, 0.84f, 32, 32, g);
@@ -183,7 +184,9 @@ public static partial class Scenes
 		Image("3zoom_out", 0.3f, 0.4f, 120, 80, p);
 		hud.gui_goon = Image("gui_goon", 0.7f, 0.4f, 120, 80, p);
 		hud.gui_x_music = Image("gui_x_music", 0.3f, 0.6f, 80, 80, p);
+		hud.gui_x_music.texture = new Texture { name = "tx_music" };
 		hud.gui_x_sound = Image("gui_x_sound", 0.7f, 0.6f, 80, 80, p);
+		hud.gui_x_sound.texture = new Texture { name = "tx_sound" };
 		hud.PauseGroup.SetActiveRecursively(false);
 		hud.tx_x_music = new Texture { name = "tx_x_music" };
 		hud.tx_x_sound = new Texture { name = "tx_x_sound" };

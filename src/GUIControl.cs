@@ -2,19 +2,24 @@ using UnityEngine;
 
 /// <summary>
 /// The pause and results buttons: enabled by HUD at pause and at game over, it reads touches on
-/// the HUD's buttons.
+/// the HUD's buttons. It wakes before HUD, which crosses the music and sound buttons while off.
 /// </summary>
 public class GUIControl : MonoBehaviour
 {
 	private HUD hud;
 	private GUITexture backMenu;
 	private SoundControl soundControl;
+	// What the music and sound buttons show while on (HUD crosses them while off).
+	private Texture musicTexture;
+	private Texture soundTexture;
 
 	void Awake()
 	{
 		hud = GetComponent<HUD>();
 		backMenu = hud.PauseGroup.transform.FindChild("3zoom_out").guiTexture;
 		soundControl = hud.soundControl;
+		musicTexture = hud.gui_x_music.texture;
+		soundTexture = hud.gui_x_sound.texture;
 	}
 
 	void Update()
@@ -30,6 +35,7 @@ public class GUIControl : MonoBehaviour
 			if (Hit(hud.gui_goon, touch))
 			{
 				hud.GoOn();
+				soundControl.SoundFadeIn();
 				enabled = false;
 			}
 			else if (Hit(hud.gui_replay, touch))
@@ -51,7 +57,7 @@ public class GUIControl : MonoBehaviour
 				{
 					soundControl.PlayLoopMusic("ACScene" + Config.SCENE_ID);
 				}
-				hud.gui_x_music.texture = Config.bMusic == Config.CLOSE ? hud.tx_x_music : null;
+				hud.gui_x_music.texture = Config.bMusic == Config.CLOSE ? hud.tx_x_music : musicTexture;
 			}
 			else if (Hit(hud.gui_x_sound, touch))
 			{
@@ -60,7 +66,7 @@ public class GUIControl : MonoBehaviour
 				{
 					soundControl.StopSound();
 				}
-				hud.gui_x_sound.texture = Config.bAudio == Config.CLOSE ? hud.tx_x_sound : null;
+				hud.gui_x_sound.texture = Config.bAudio == Config.CLOSE ? hud.tx_x_sound : soundTexture;
 			}
 		}
 	}

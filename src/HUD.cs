@@ -363,6 +363,8 @@ public class HUD : MonoBehaviour
                 // nothing can be sent.
                 GameKitBinding.sendData("HUD", "Dead", string.Empty, false);
                 GameKitBinding.invalidateSession();
+                // Nothing in the run hears the disconnect, so two-player play ends here.
+                Setting.SetP2PUnAvailable();
             }
             // Empties the bar at once and drops both flicker states so Update stops recoloring it.
             cur = gui_Blood.pixelInset;

@@ -1,5 +1,5 @@
 // Stand-in for Game Center (leaderboards and achievements, a sign-in service): keeps the best score per
-// leaderboard and each achievement's percentage; showing a leaderboard logs it.
+// leaderboard and each achievement's percentage, and logs each score, achievement and leaderboard shown.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -18,11 +18,16 @@ public static class GameCenterManager
 
 	public static void ReportScore(string categoryId, int score)
 	{
+		Debug.Log("Score " + score + " posted to " + categoryId);
 		int best;
 		if (!scores.TryGetValue(categoryId, out best) || score > best) scores[categoryId] = score;
 	}
 
-	public static void ReportAchievement(string id, float percent) { achievements[id] = percent; }
+	public static void ReportAchievement(string id, float percent)
+	{
+		Debug.Log("Achievement " + id + ": " + percent + "%");
+		achievements[id] = percent;
+	}
 
 	public static void ShowLeaderboard(string categoryId)
 	{

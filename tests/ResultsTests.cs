@@ -20,7 +20,7 @@ public class ResultsTests
 		Assert.Contains("image gui_x_sound tx_x_sound", host.Do("show"));
 		host.Do("tap gui_x_music");
 		Assert.Equal(0, PlayerPrefs.GetInt("bMusic"));
-		Assert.DoesNotContain("tx_x_music", host.Do("show"));
+		Assert.Contains("image gui_x_music tx_music", host.Do("show"));
 		host.Do("wait 1");
 		Assert.Equal(distance, Fresh.Find("Player").GetComponent<Statistics>().m_distance);
 
@@ -31,6 +31,8 @@ public class ResultsTests
 		Assert.False(Config.Pause);
 		host.Do("wait 0.5");
 		Assert.True(Fresh.Find("Player").GetComponent<Statistics>().m_distance > distance);
+		host.Do("wait 1");
+		Assert.Equal(1, Fresh.Find("MainCamera").audio.volume);
 
 		host.Do("touch 10 950");
 		host.Do("tap 3zoom_out");
@@ -86,6 +88,8 @@ public class ResultsTests
 		host.Do("wait 4");
 		string screen = host.Do("show");
 		Assert.Contains("text BestScore: 99999", screen);
+		Assert.Contains("text OverCoins: 0", screen);
+		Assert.Contains("text OverFoods: 0", screen);
 		Assert.DoesNotContain("NewScore", screen);
 	}
 
@@ -136,9 +140,22 @@ public class ResultsTests
 		host.Do("wait 1");
 		Assert.True(GlobalConfig.IsAdShowed);
 		Assert.Equal(0.4f, Fresh.Find("HudGroup").transform.position.y, 3);
+		AllOnScreen();
 		Hud().Dead();
 		host.Do("wait 2.1");
 		Assert.Equal(0.13731594f, Fresh.Find("FoodIcon").transform.localPosition.y, 4);
 		Assert.Equal(0.05886294f, Fresh.Find("CoinIcon").transform.localPosition.y, 4);
+		AllOnScreen();
+	}
+
+	/// <summary>Every active GUI image and text stands inside the screen.</summary>
+	static void AllOnScreen()
+	{
+		foreach (GameObject go in Engine.objects)
+			if (go.active && (go.GetComponent<GUITexture>() != null || go.GetComponent<GUIText>() != null))
+			{
+				Assert.InRange(go.transform.position.x, 0, 1);
+				Assert.InRange(go.transform.position.y, 0, 1);
+			}
 	}
 }

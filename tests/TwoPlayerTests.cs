@@ -57,7 +57,7 @@ public class TwoPlayerTests
 	}
 
 	[Fact]
-	public void InTheRunScoresTravelToThePeerAndDeathEndsTheSession()
+	public void InTheRunScoresTravelToThePeerAndDeathEndsTwoPlayerPlay()
 	{
 		Host host = Connected();
 		host.Do("load 2");
@@ -77,9 +77,13 @@ public class TwoPlayerTests
 		hud.Dead();
 		host.Do("wait 0.1");
 		Assert.True(Config.Pause);
-		hud.RefreshScore(123456);
-		host.Do("wait 0.1");
-		Assert.Equal(0.7f, mine.localPosition.y, 3);
-		Assert.Equal(0.3f, theirs.localPosition.y, 3);
+		Assert.False(Config.bBluetooth);
+
+		host.Do("wait 3.5");
+		host.Do("tap gui_replay");
+		host.Do("wait 4");
+		Assert.False(Fresh.Find("BattleMode").active);
+		host.Do("touch 10 950");
+		Assert.True(Config.Pause);
 	}
 }
