@@ -12,8 +12,10 @@ public class BoxControl : MonoBehaviour
 	// Pickup prefabs: Money 10, 5 and 1, Radish, Hamburger, Bread, Milk, Chocolate, FrenchFries,
 	// Broom, Skateboard, Motorcycie, Umbrella, MedicalBox.
 	public GameObject[] foods;
-	public int propAmount = 4;
-	public int foodAmount = 6;
+	// Rows come at least data.space (3) apart and an object is in play from Config.ENTER_POSITION until
+	// it leaves the camera's view near z -2.4: six rows at most, three objects a row.
+	public int propAmount = 18;
+	public int foodAmount = 18;
 	public GameObject ground;
 
 	public Queue[] proppool;
@@ -67,8 +69,8 @@ public class BoxControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each code TN is an obstacle of type T in lane N (0 to 2), placed with SetPosition(N + 1);
-	/// the lanes the row leaves free get pickups.
+	/// Each code TN is an obstacle of type T in lane N (0 to 2, or BoxMove's fixed lanes 3 and 4, from
+	/// which it sweeps the road), placed with SetPosition(N + 1); the lanes the row leaves free get pickups.
 	/// </summary>
 	private void SpawnRow(string[] codes)
 	{
@@ -81,11 +83,12 @@ public class BoxControl : MonoBehaviour
 			}
 			int type = code[0] - '0';
 			int lane = code[1] - '0';
-			if (type < 1 || type > proppool.Length || lane < 0 || lane > 2)
+			if (type < 1 || type > proppool.Length || lane < 0 || lane > 4)
 			{
 				continue;
 			}
-			for (int i = lane; i < lane + data.dspace[type - 1] && i < 3; i++)
+			int first = lane > 2 ? 0 : lane;
+			for (int i = first; i < first + data.dspace[type - 1] && i < 3; i++)
 			{
 				taken[i] = true;
 			}

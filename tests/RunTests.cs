@@ -50,6 +50,34 @@ public class RunTests
 	}
 
 	[Fact]
+	public void BoxMoveRowsStartOnTheirFixedLanesAndLeaveNoPickups()
+	{
+		Run();
+		GameObject pool = Fresh.Find("PoolProp");
+		pool.SendMessage("SpawnRow", new[] { "63" });
+		pool.SendMessage("SpawnRow", new[] { "64" });
+		var carried = Fresh.Find("Ground").transform.Cast<Transform>().Where(c => c.gameObject.active).ToList();
+		Assert.DoesNotContain(carried, c => c.GetComponent<FoodBase>() != null);
+		var moves = carried.Where(c => c.GetComponent<BoxMove>() != null).ToList();
+		Assert.Equal(2, moves.Count);
+		Assert.Equal(-0.3f, moves[0].position.x, 3);
+		Assert.Equal(0.3f, moves[1].position.x, 3);
+	}
+
+	[Fact]
+	public void AMinuteOfRowsNeverRunsAPoolDry()
+	{
+		Host host = Run(Config.NORMAL, true);
+		Fresh.Find("Player").GetComponent<BoxCollider>().enabled = false;
+		BoxControl boxes = Fresh.Find("PoolProp").GetComponent<BoxControl>();
+		for (int i = 0; i < 30 * 60; i++)
+		{
+			host.Frames(1);
+			Assert.DoesNotContain(boxes.proppool.Concat(boxes.foodpool), q => q.Count == 0);
+		}
+	}
+
+	[Fact]
 	public void TouchesChangeLanesJumpAndPause()
 	{
 		Host host = Run();
