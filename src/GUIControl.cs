@@ -9,7 +9,7 @@ public class GUIControl : MonoBehaviour
 	private HUD hud;
 	private GUITexture backMenu;
 	private SoundControl soundControl;
-	// What the music and sound buttons show while on (HUD crosses them while off).
+	// What the music and sound buttons show while on.
 	private Texture musicTexture;
 	private Texture soundTexture;
 

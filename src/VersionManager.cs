@@ -93,9 +93,8 @@ public class VersionManager : MonoBehaviour {
 	public void sendCallback(IAsyncResult asyncSend)
 	{
         Socket sock = (Socket)asyncSend.AsyncState;
-		int sendBytes;
 		try{
-			sendBytes = sock.EndSend(asyncSend);
+			sock.EndSend(asyncSend);
 		}catch(System.Exception ex){
 			Debug.Log(ex.ToString());
 			return;
