@@ -7,6 +7,8 @@ public class BoxExplosion : MonoBehaviour
 	
 	private Vector3[] localPos;
 	
+	private Quaternion[] localRot;
+	
 	private Vector3[] Axis;
 	
 	private int counter;
@@ -15,11 +17,13 @@ public class BoxExplosion : MonoBehaviour
 	{
 		localPos = new Vector3[transform.childCount];
 		Axis = new Vector3[transform.childCount];
+		localRot = new Quaternion[transform.childCount];
 		int num = 0;
 		
 		foreach (Transform child in transform)
 		{
 			localPos[num] = child.localPosition;
+			localRot[num] = child.localRotation;
 			child.gameObject.active = false;
 			num++;
 		}
@@ -73,6 +77,7 @@ public class BoxExplosion : MonoBehaviour
 		foreach (Transform child in transform)
 		{
 			child.localPosition = localPos[num];
+			child.localRotation = localRot[num];
 			num++;
 		}
 

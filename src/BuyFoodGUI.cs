@@ -58,6 +58,7 @@ public class BuyFoodGUI : BuyGUIBase
 	{
 		_storeMsg = msg;
 		_showStoreMsg = true;
+		bSaling = true;
 		return;
 	}
 }

@@ -49,6 +49,7 @@ public class BuyMoneyGUI : BuyGUIBase
 	{
 		_storeMsg = msg;
 		_showStoreMsg = true;
+		bSaling = true;
 		return;
 	}
 }

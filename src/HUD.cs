@@ -559,7 +559,7 @@ public class HUD : MonoBehaviour
         iTween.ValueTo(gameObject, iTween.Hash(new object[]
         {
             "from",
-            0.3137255f,
+            0.5882353f,
             "to",
             0,
             "time",

@@ -173,7 +173,7 @@ public class PlayerStatus : MonoBehaviour
                     objBody.transform.eulerAngles = new Vector3(0,0,0);
                     CancelInvoke("TurnArroundBack");
                     bFly = false;
-                    status = Status.Flicker;
+                    StartCoroutine(yieldFlicker());
                     Config.bTouch = true;
                     attenuation = 5;
                 }
@@ -269,7 +269,7 @@ public class PlayerStatus : MonoBehaviour
 
     public void ChangeJump()
     {
-        if(!bFly || !bEatUmbralla)
+        if(!bFly && !bEatUmbralla)
         {
             if (bGround)
             {
@@ -794,6 +794,10 @@ public class PlayerStatus : MonoBehaviour
     public void HittedDrum()
     {
         StopFlicker();
+        // StopFlicker cancels a power-up's or flicker's end: end it here.
+        groundControl.addition_speed = 0;
+        if (status != Status.None)
+            StartCoroutine(yieldFlicker());
         Config.bTouch = false;
         soundControl.Play("ACDrum");
         effectManager.Emitters[9].gameObject.transform.position = new Vector3(transform.position.x, 0.23f, transform.position.z);

@@ -29,7 +29,7 @@ public class SoundControl : MonoBehaviour {
     void Awake(){
 		// Compares against the literal 0 rather than Config.OPEN or Config.CLOSE.
 		if(Config.bMusic == 0)
-          audio.Play();
+          PlayMusic();
     }
 	/// <summary>
 	/// Plaies the music.

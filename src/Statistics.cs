@@ -15,6 +15,7 @@ public class Statistics : MonoBehaviour {
     private int MaxCombo;
 	
 	private List<GameCenterLeaderboard> leaderboards;
+	private System.Action<List<GameCenterLeaderboard>> onCategoriesLoaded;
 	private int rateCounter;
 
     int MULTIPLE = 50;
@@ -26,11 +27,17 @@ public class Statistics : MonoBehaviour {
 		
 		m_Food = 0;
 		m_rmb = 0;
-		// leaderboards stays null until GameCenterManager raises categoriesLoaded.
-		GameCenterManager.categoriesLoaded += (List<GameCenterLeaderboard> leaderboards) => { this.leaderboards = leaderboards; };
+		// leaderboards stays null until GameCenterManager raises categoriesLoaded; OnDestroy lets go of the handler.
+		onCategoriesLoaded = (List<GameCenterLeaderboard> leaderboards) => { this.leaderboards = leaderboards; };
+		GameCenterManager.categoriesLoaded += onCategoriesLoaded;
 
         //读取游戏中最大进击连击数
 	    MaxCombo = Setting.GetMaxCombo();
+    }
+
+    void OnDestroy()
+    {
+        GameCenterManager.categoriesLoaded -= onCategoriesLoaded;
     }
 
     /// <summary>
@@ -249,7 +256,8 @@ public class Statistics : MonoBehaviour {
                 else
                 GenericGameCenterManager.Instance().ReportAchievement("ach_200_combo", 100f);
             }
-        }else if (MaxCombo >= 100)
+        }
+        if (MaxCombo >= 100)
         {
             //连击成果超过100
             if (PlayerPrefs.GetInt("ach_100_combo") <= 0)
@@ -260,7 +268,7 @@ public class Statistics : MonoBehaviour {
                 GenericGameCenterManager.Instance().ReportAchievement("ach_100_combo", 100f);
             }
         }
-        else if (MaxCombo >= 50)
+        if (MaxCombo >= 50)
         {
             //连击成果超过50
             if (PlayerPrefs.GetInt("ach_50_combo") <= 0)

@@ -149,6 +149,20 @@ public class RunTests
 		host.Do("wait 1");
 		Assert.True(Config.bTouch);
 
+		// A drum hit during a broom still ends the broom's speed and armor.
+		GroundControl ground = Fresh.Find("Ground").GetComponent<GroundControl>();
+		Put(false, 9, 1, 0.4f);
+		host.Do("wait 0.3");
+		Put(true, 8, 1, 0.5f);
+		host.Do("wait 0.3");
+		Assert.False(Config.bTouch);
+		host.Do("wait 7");
+		Assert.Equal(0, ground.addition_speed);
+		float blood = Blood();
+		Put(true, 0, 1, 0.4f);
+		host.Do("wait 1.5");
+		Assert.True(Blood() > blood);
+
 		Put(true, 7, 1, 0.4f);
 		host.Do("wait 0.3");
 		Assert.False(Config.bTouch);
@@ -159,7 +173,12 @@ public class RunTests
 		host.Do("wait 12");
 		Assert.True(Config.bTouch);
 		Assert.True(player.position.y < 0.1f);
-		Assert.True(Blood() > -200);
+		blood = Blood();
+		Assert.True(blood > -200);
+		// The flicker after the flight ends: a box hurts again.
+		Put(true, 0, 1, 0.4f);
+		host.Do("wait 1.5");
+		Assert.True(Blood() > blood);
 	}
 
 	[Fact]

@@ -249,7 +249,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray())
 				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour && c.awoken) Call(c, "OnDisable");
+					if (c is MonoBehaviour && c.awoken) { Call(c, "OnDisable"); Call(c, "OnDestroy"); }
 			objects.Clear();
 			overlaps.Clear();
 			Application.loadedLevel = level;
