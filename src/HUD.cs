@@ -1,7 +1,5 @@
-using System;
 using System.Collections;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Drives the in-run HUD: health bar, counters, timer, combo popups, the pause and game-over
@@ -136,7 +134,7 @@ public class HUD : MonoBehaviour
             gui_Bloodbox.enabled = false;
             maxScore = Setting.GetMaxScore("TScore1");
         }
-        gui_food.texture = (Resources.Load(Config.ROLE_NAME + "food") as Texture);
+        gui_food.texture = Resources.Load(Config.ROLE_NAME + "food") as Texture;
         if (Config.bMusic == Config.CLOSE)
         {
             gui_x_music.texture = tx_x_music;
@@ -181,9 +179,8 @@ public class HUD : MonoBehaviour
 
     public void BeInjuredTornado()
     {
-        float width;
-        cur.width = width = cur.width - bloodValue / 10f;
-        if (width >= 0f)
+        cur.width -= bloodValue / 10f;
+        if (cur.width >= 0f)
         {
             Dead();
         }
@@ -191,17 +188,7 @@ public class HUD : MonoBehaviour
         {
             // Animates the bar from its current rect to cur over 0.3 s. Each step is applied
             // through OnBloodUpdate.
-            iTween.ValueTo(gameObject, iTween.Hash(new object[]
-            {
-                "from",
-                gui_Blood.pixelInset,
-                "to",
-                cur,
-                "time",
-                0.3f,
-                "onupdate",
-                "OnBloodUpdate"
-            }));
+            iTween.ValueTo(gameObject, iTween.Hash("from", gui_Blood.pixelInset, "to", cur, "time", 0.3f, "onupdate", "OnBloodUpdate"));
             if (cur.width > bloodValue / 2f && !bFlicker)
             {
                 bFlicker = true;
@@ -218,42 +205,20 @@ public class HUD : MonoBehaviour
 
     public void Injure(float loss)
     {
-        // loss is a divisor of the full width, so 10 removes a tenth. Zero is replaced with 5 to
-        // avoid dividing by zero, which makes Injure(0) act like BeInjured.
-        float num = loss;
-        if (num == 0f)
+        // loss is a divisor of the full width, so 10 removes a tenth. Zero is replaced with
+        // bloodAmount to avoid dividing by zero, which makes Injure(0) act like BeInjured.
+        if (loss == 0f)
         {
-            num = 5f;
+            loss = bloodAmount;
         }
-        float width;
-        cur.width = width = cur.width - bloodValue / num;
-        if (width >= 0f)
+        cur.width -= bloodValue / loss;
+        if (cur.width >= 0f)
         {
             Dead();
-            iTween.ValueTo(gameObject, iTween.Hash(new object[]
-            {
-                "from",
-                gui_Blood.pixelInset,
-                "to",
-                cur,
-                "time",
-                1f,
-                "onupdate",
-                "OnBloodUpdate"
-            }));
+            iTween.ValueTo(gameObject, iTween.Hash("from", gui_Blood.pixelInset, "to", cur, "time", 1f, "onupdate", "OnBloodUpdate"));
             return;
         }
-        iTween.ValueTo(gameObject, iTween.Hash(new object[]
-        {
-            "from",
-            gui_Blood.pixelInset,
-            "to",
-            cur,
-            "time",
-            1f,
-            "onupdate",
-            "OnBloodUpdate"
-        }));
+        iTween.ValueTo(gameObject, iTween.Hash("from", gui_Blood.pixelInset, "to", cur, "time", 1f, "onupdate", "OnBloodUpdate"));
         if (cur.width > bloodValue / 2f && !bFlicker)
         {
             bFlicker = true;
@@ -269,35 +234,14 @@ public class HUD : MonoBehaviour
 
     public void BeInjured()
     {
-        float width;
-        cur.width = width = cur.width - bloodValue / 5f;
-        if (width >= 0f)
+        cur.width -= bloodValue / bloodAmount;
+        if (cur.width >= 0f)
         {
             Dead();
-            iTween.ValueTo(gameObject, iTween.Hash(new object[]
-            {
-                "from",
-                gui_Blood.pixelInset,
-                "to",
-                cur,
-                "time",
-                1f,
-                "onupdate",
-                "OnBloodUpdate"
-            }));
+            iTween.ValueTo(gameObject, iTween.Hash("from", gui_Blood.pixelInset, "to", cur, "time", 1f, "onupdate", "OnBloodUpdate"));
             return;
         }
-        iTween.ValueTo(gameObject, iTween.Hash(new object[]
-        {
-            "from",
-            gui_Blood.pixelInset,
-            "to",
-            cur,
-            "time",
-            1f,
-            "onupdate",
-            "OnBloodUpdate"
-        }));
+        iTween.ValueTo(gameObject, iTween.Hash("from", gui_Blood.pixelInset, "to", cur, "time", 1f, "onupdate", "OnBloodUpdate"));
         if (cur.width > bloodValue / 2f && !bFlicker)
         {
             bFlicker = true;
@@ -325,17 +269,7 @@ public class HUD : MonoBehaviour
     /// </summary>
     private void VerificationActivity()
     {
-        iTween.ValueTo(gameObject, iTween.Hash(new object[]
-        {
-            "from",
-            gui_Blood.pixelInset,
-            "to",
-            cur,
-            "time",
-            1f,
-            "onupdate",
-            "OnBloodUpdate"
-        }));
+        iTween.ValueTo(gameObject, iTween.Hash("from", gui_Blood.pixelInset, "to", cur, "time", 1f, "onupdate", "OnBloodUpdate"));
         ShowCombo("+HEALTH");
         if (cur.width <= bloodValue / 2f && bFlicker)
         {
@@ -389,9 +323,8 @@ public class HUD : MonoBehaviour
 
     public void healing()
     {
-        float num;
-        cur.width = num = cur.width + bloodValue / 5f;
-        if (num < bloodValue)
+        cur.width += bloodValue / bloodAmount;
+        if (cur.width < bloodValue)
         {
             cur.width = bloodValue;
         }
@@ -400,9 +333,8 @@ public class HUD : MonoBehaviour
 
     public void IncreaseBlood()
     {
-        float num;
-        cur.width = num = cur.width + bloodValue / 150f;
-        if (num < bloodValue)
+        cur.width += bloodValue / 150f;
+        if (cur.width < bloodValue)
         {
             cur.width = bloodValue;
         }
@@ -484,13 +416,7 @@ public class HUD : MonoBehaviour
         yield return new WaitForSeconds(time);
 
         gui_GameOverBImage.SetActiveRecursively(true);
-        iTween.PunchPosition(gui_GameOverBImage, iTween.Hash(new object[]
-        {
-            "y",
-            -0.1f,
-            "time",
-            0.5f
-        }));
+        iTween.PunchPosition(gui_GameOverBImage, iTween.Hash("y", -0.1f, "time", 0.5f));
         gui_prompt.gameObject.active = false;
         gui_Pause.animation.Play("Ani_Pause");
         bloodGroup.animation.Play("Ani_blood");
@@ -498,19 +424,7 @@ public class HUD : MonoBehaviour
         SetBColor();
         // Counts the displayed score up from 0 over 1.081 s. gui_score must hold integer text, or
         // int.Parse throws.
-        iTween.ValueTo(gameObject, iTween.Hash(new object[]
-        {
-            "from",
-            0,
-            "to",
-            int.Parse(gui_score.text),
-            "time",
-            1.081f,
-            "onupdate",
-            "OnOverScore",
-            "oncomplete",
-            "OnScoreStop"
-        }));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", int.Parse(gui_score.text), "time", 1.081f, "onupdate", "OnOverScore", "oncomplete", "OnScoreStop"));
         soundControl.Play("ACEndScore");
         guiManager.enabled = true;
         OverGroup.SetActiveRecursively(true);
@@ -541,34 +455,12 @@ public class HUD : MonoBehaviour
     private void SetBColor()
     {
         OverGround.active = true;
-        iTween.ValueTo(gameObject, iTween.Hash(new object[]
-        {
-            "from",
-            0,
-            "to",
-            0.5882353f,
-            "time",
-            1f,
-            "onupdate",
-            "OnStepColor"
-        }));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 0.5882353f, "time", 1f, "onupdate", "OnStepColor"));
     }
 
     private void CloseBColor()
     {
-        iTween.ValueTo(gameObject, iTween.Hash(new object[]
-        {
-            "from",
-            0.5882353f,
-            "to",
-            0,
-            "time",
-            0.5f,
-            "onupdate",
-            "OnStepColor",
-            "oncomplete",
-            "OnCompleteColor"
-        }));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0.5882353f, "to", 0, "time", 0.5f, "onupdate", "OnStepColor", "oncomplete", "OnCompleteColor"));
     }
 
     /// <summary>
@@ -592,19 +484,7 @@ public class HUD : MonoBehaviour
 
     private void OnCompleteAni()
     {
-        iTween.ValueTo(gameObject, iTween.Hash(new object[]
-        {
-            "from",
-            0,
-            "to",
-            int.Parse(gui_score.text),
-            "time",
-            1.081f,
-            "onupdate",
-            "OnOverScore",
-            "oncomplete",
-            "OnScoreStop"
-        }));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", int.Parse(gui_score.text), "time", 1.081f, "onupdate", "OnOverScore", "oncomplete", "OnScoreStop"));
         soundControl.Play("ACEndScore");
     }
 
