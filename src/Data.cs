@@ -92,16 +92,10 @@ public class Data : MonoBehaviour
 		if (mark++ > curLenght - 1)
 		{
 			RefreshData();
-			return curInfo[mark].Split(new char[]
-			{
-				'#'
-			});
+			return curInfo[mark].Split('#');
 		}
 
-		return curInfo[mark].Split(new char[]
-		{
-			'#'
-		});
+		return curInfo[mark].Split('#');
 	}
 
 	public void RefreshDifficulty(int Counter)
@@ -130,22 +124,16 @@ public class Data : MonoBehaviour
 	private void RefreshData()
 	{
 		SpaceList.Clear();
-		curInfo = FilterNum().Split(new char[]
-		{
-			','
-		});
+		curInfo = FilterNum().Split(',');
 		curLenght = curInfo.Length - 1;
 		
-		string[] array = curInfo[0].Split(new char[]
-		{
-			'#'
-		});
+		string[] firstInfo = curInfo[0].Split('#');
 		
-		int arrKey = int.Parse(array[0]);
+		int arrKey = int.Parse(firstInfo[0]);
 		
 		if (arrKey < 10)
 		{
-			arrSeed = (float)arrKey;
+			arrSeed = arrKey;
 			
 			for (int i = 1; i < curLenght; i++)
 			{
@@ -160,7 +148,7 @@ public class Data : MonoBehaviour
 			
 			for (int j = 1; j < curLenght; j++)
 			{
-				SpaceList.Add(int.Parse(array[j]) / arrSeed);
+				SpaceList.Add(int.Parse(firstInfo[j]) / arrSeed);
 			}
 
 			SpaceList.Add(Random.Range(spaceLeft, spaceRight));
@@ -216,7 +204,7 @@ public class Data : MonoBehaviour
 
 		for (int i = 0; i < randomLength; i++)
 		{
-			dtotalSpace = (utotalSpace = (haveSpace = 0));
+			dtotalSpace = utotalSpace = haveSpace = 0;
 			
 			for (int j = 0; j < 3; j++)
 			{
@@ -261,10 +249,7 @@ public class Data : MonoBehaviour
 				}
 			}
 
-			code = code.TrimEnd(new char[]
-			{
-				'#'
-			});
+			code = code.TrimEnd('#');
 			
 			if (haveSpace > 0)
 			{
@@ -272,10 +257,7 @@ public class Data : MonoBehaviour
 			}
 		}
 
-		code = code.TrimEnd(new char[]
-		{
-			','
-		});
+		code = code.TrimEnd(',');
 		
 		if (code.Length < 4)
 		{
