@@ -21,12 +21,12 @@ public class FoodEffect : MonoBehaviour
 	{
 		if (EPool.Count > 0)
 		{
-			var gameObject = EPool.Dequeue() as GameObject;
+			GameObject effect = EPool.Dequeue() as GameObject;
 			
-			if (!gameObject.active)
+			if (!effect.active)
 			{
-				gameObject.active = true;
-				return gameObject;
+				effect.active = true;
+				return effect;
 			}
 		}
 		

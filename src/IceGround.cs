@@ -27,9 +27,9 @@ public class IceGround : MonoBehaviour
 		randomPos = new float[objGround.childCount];
 		counter = 0;
 		
-		foreach (Transform transform in objGround)
+		foreach (Transform child in objGround)
 		{
-			OrigPosition[counter] = transform.position;
+			OrigPosition[counter] = child.position;
 			randomPos[counter] = Random.Range(0.01f, 0.07f);
 			counter++;
 		}
@@ -44,9 +44,9 @@ public class IceGround : MonoBehaviour
 	{
 		counter = 0;
 		
-		foreach (Transform transform in objGround)
+		foreach (Transform child in objGround)
 		{
-			transform.position = new Vector3(Mathf.PingPong(Time.time * 0.1f, randomPos[counter]) + OrigPosition[counter].x, Mathf.PingPong(Time.time * 0.1f, randomPos[counter]) + OrigPosition[counter].y, Mathf.PingPong(Time.time * 0.1f, randomPos[counter]) + OrigPosition[counter].z);
+			child.position = new Vector3(Mathf.PingPong(Time.time * 0.1f, randomPos[counter]) + OrigPosition[counter].x, Mathf.PingPong(Time.time * 0.1f, randomPos[counter]) + OrigPosition[counter].y, Mathf.PingPong(Time.time * 0.1f, randomPos[counter]) + OrigPosition[counter].z);
 			counter++;
 		}
 	}

@@ -19,10 +19,10 @@ public class SpeedEffect : MonoBehaviour
 
 		for (int i = 0; i < amount; i++)
 		{
-			GameObject gameObject = Instantiate(speedEffectObj) as GameObject;
-			gameObject.transform.parent = transform;
-			speedPool.Enqueue(gameObject);
-			gameObject.active = false;
+			GameObject speedObj = Instantiate(speedEffectObj) as GameObject;
+			speedObj.transform.parent = transform;
+			speedPool.Enqueue(speedObj);
+			speedObj.active = false;
 		}
 	}
 	
