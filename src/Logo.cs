@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Intro logo scene. It plays the logo animation, then scatters the letters and loads the menu when
@@ -51,9 +50,9 @@ public class Logo : MonoBehaviour
         counter = 0;
         while (counter < fonts.Length)
         {
-            r_random.x = UnityEngine.Random.value;
-            r_random.y = UnityEngine.Random.value;
-            r_random.z = UnityEngine.Random.value;
+            r_random.x = Random.value;
+            r_random.y = Random.value;
+            r_random.z = Random.value;
             fonts[counter].position = Vector3.MoveTowards(fonts[counter].position, transform.position, Time.deltaTime * 10f);
             m_fonts[counter].position = Vector3.MoveTowards(m_fonts[counter].position, transform.position, Time.deltaTime * 10f);
             fonts[counter].Rotate(r_random * 20f);

@@ -1,5 +1,4 @@
 using System.Collections;
-using System;
 
 using UnityEngine;
 
@@ -104,7 +103,7 @@ public class PlayerStatus : MonoBehaviour
             if (!objShockWave.active)
             {
                 objShockWave.active = true;
-                if (UnityEngine.Random.value > 0.5f)
+                if (Random.value > 0.5f)
                 {
                     intDirection = 1;
                 }
@@ -226,7 +225,7 @@ public class PlayerStatus : MonoBehaviour
         {
             if(hud.CheckWeak())
             {
-                PlayAnimation("jump" + UnityEngine.Random.Range(1,4).ToString(), ani_speed);
+                PlayAnimation("jump" + Random.Range(1,4).ToString(), ani_speed);
             }else
             {
                 PlayAnimation(Ani_Str_Jump, ani_speed);
@@ -373,7 +372,7 @@ public class PlayerStatus : MonoBehaviour
     void TurnArroundBack()
     {
         _isTurningArround = false;
-        float angle = UnityEngine.Random.value < 0.5f ? 180 : -180;
+        float angle = Random.value < 0.5f ? 180 : -180;
         iTween.ValueTo(gameObject, iTween.Hash("from", new Vector3(0, angle, 0), "to", Vector3.zero, "time", 0.5f, "onupdate", "OnStepRotate"));
     }
 
@@ -402,7 +401,7 @@ public class PlayerStatus : MonoBehaviour
             _isTurningArround = true;
             CancelInvoke("TurnArroundBack");
 
-            float angle = UnityEngine.Random.value < 0.5f ? 180 : -180;
+            float angle = Random.value < 0.5f ? 180 : -180;
             iTween.ValueTo(gameObject, iTween.Hash("from", Vector3.zero, "to", new Vector3(0, angle, 0), "time", 0.5f, "onupdate", "OnStepRotate"));
             
             Invoke("TurnArroundBack", 5);
@@ -440,7 +439,7 @@ public class PlayerStatus : MonoBehaviour
             _isTurningArround = true;
             CancelInvoke("TurnArroundBack");
             
-            float angle = UnityEngine.Random.value < 0.5f ? 180 : -180;
+            float angle = Random.value < 0.5f ? 180 : -180;
             iTween.ValueTo(gameObject, iTween.Hash("from", Vector3.zero, "to", new Vector3(0, angle, 0), "time", 0.5f, "onupdate", "OnStepRotate"));
             
             Invoke("TurnArroundBack", 5);
@@ -527,7 +526,7 @@ public class PlayerStatus : MonoBehaviour
         StopFlicker();
         StartCoroutine(yieldBread());
 
-        groundControl.addition_speed = UnityEngine.Random.Range(1, 4) * 0.5f;
+        groundControl.addition_speed = Random.Range(1, 4) * 0.5f;
     }
 
     private IEnumerator yieldBread()
@@ -813,7 +812,7 @@ public class PlayerStatus : MonoBehaviour
 
     public void HitMoney(int money)
     {
-        if(money == DEFAULT_AWARD_TIME)
+        if(money == 10)
         {
             effectManager.ShowEffect(transform.position, 2);
         }else if(money == 5)
@@ -900,7 +899,7 @@ public class PlayerStatus : MonoBehaviour
         _isDead = true;
         StopFlicker();
 
-        int num = UnityEngine.Random.Range(0, 2);
+        int num = Random.Range(0, 2);
         Role.animation.Play("Death" + num.ToString());
     }
 }

@@ -72,11 +72,11 @@ public class ScapeManager : MonoBehaviour
 	
 	public float SetLeftScapePosition(GameObject parentObj , float position)
 	{
-		Lnum = UnityEngine.Random.Range(0,length);
+		Lnum = Random.Range(0,length);
 
         if (scapepool[Lnum].Count < 1)
         {
-            return UnityEngine.Random.Range(1f, 3f);
+            return Random.Range(1f, 3f);
         }
 
         LtempObj = (Scape)scapepool[Lnum].Dequeue();
@@ -86,22 +86,22 @@ public class ScapeManager : MonoBehaviour
 
         if (LtempObj.posStatus == "r")
         {
-            LtempObj.gameObject.transform.position = new Vector3(parentObj.transform.position.x + UnityEngine.Random.Range(1, 5), parentObj.transform.position.y + 0.02f, position);
+            LtempObj.gameObject.transform.position = new Vector3(parentObj.transform.position.x + Random.Range(1, 5), parentObj.transform.position.y + 0.02f, position);
         }else
         {
-            LtempObj.gameObject.transform.position = new Vector3(parentObj.transform.position.x + UnityEngine.Random.Range(-1, -5), parentObj.transform.position.y + 0.02f, position);
+            LtempObj.gameObject.transform.position = new Vector3(parentObj.transform.position.x + Random.Range(-1, -5), parentObj.transform.position.y + 0.02f, position);
         }
 
-		return UnityEngine.Random.Range(1f,3f);
+		return Random.Range(1f,3f);
 	}
 	
 	public float SetRightScapePosition(GameObject parentObj , float position)
 	{
-		Rnum = UnityEngine.Random.Range(0,length);
+		Rnum = Random.Range(0,length);
 
         if (scapepool[Rnum].Count < 1 )
 		{
-			return UnityEngine.Random.Range(1f,3f);
+			return Random.Range(1f,3f);
 		}
 		
 		RtempObj = (Scape)scapepool[Rnum].Dequeue();
@@ -111,15 +111,15 @@ public class ScapeManager : MonoBehaviour
 		
 		if(RtempObj.posStatus == "l")
 		{
-			RtempObj.gameObject.transform.position = new Vector3 (parentObj.transform.position.x + UnityEngine.Random.Range(-1,-5),parentObj.transform.position.y + 0.02f ,position);
+			RtempObj.gameObject.transform.position = new Vector3 (parentObj.transform.position.x + Random.Range(-1,-5),parentObj.transform.position.y + 0.02f ,position);
             
 		}
 		else
 		{
-			RtempObj.gameObject.transform.position = new Vector3 (parentObj.transform.position.x + UnityEngine.Random.Range(1,5),parentObj.transform.position.y + 0.02f ,position);
+			RtempObj.gameObject.transform.position = new Vector3 (parentObj.transform.position.x + Random.Range(1,5),parentObj.transform.position.y + 0.02f ,position);
         }
 		
-		return UnityEngine.Random.Range(1f,3f);
+		return Random.Range(1f,3f);
 	}
 	
 	public Queue[] scapepool;
