@@ -6,8 +6,8 @@ public class GUIAdaptive : MonoBehaviour {
 	/// Scales a layout made for 640x960 to the real screen; at 320x480 every inset value is halved.
 	/// </summary>
 	void Awake () {
-		float screenWidth = 640;
-		float screenHeight = 960;
+		float screenWidth = GlobalConfig.ScreenSizeTargeted.x;
+		float screenHeight = GlobalConfig.ScreenSizeTargeted.y;
 		float x = guiTexture.pixelInset.x / (screenWidth / Screen.width);
 		float y = guiTexture.pixelInset.y / (screenHeight / Screen.height);
 		float width = guiTexture.pixelInset.width / (screenWidth / Screen.width);

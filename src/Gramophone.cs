@@ -9,8 +9,8 @@ public class Gramophone : MenuBase {
 		ani = transform.GetChild(0).animation;
 		ani.wrapMode  = WrapMode.PingPong;	
 		PEmit = ani.gameObject.transform.GetChild(0).GetComponent<ParticleEmitter>();
-		// Starts the record spinning on load when music is on, which Config.bMusic 0 marks.
-		if (Config.bMusic == 0) {
+		// Starts the record spinning on load when music is on.
+		if (Config.bMusic == Config.OPEN) {
 			ani.Play("Ani_Gramophone");	
 			PEmit.emit = true;
 		}

@@ -27,8 +27,7 @@ public class SoundControl : MonoBehaviour {
     /// Awake this instance.
     /// </summary>
     void Awake(){
-		// Compares against the literal 0 rather than Config.OPEN or Config.CLOSE.
-		if(Config.bMusic == 0)
+		if(Config.bMusic == Config.OPEN)
           PlayMusic();
     }
 	/// <summary>
