@@ -33,7 +33,7 @@ public class FPS : MonoBehaviour
 			timeleft = updateInterval;
 			accum = 0f;
 			frames = 0;
-			Debug.Log("Game FPS: " + m_strFps.ToString());
+			Debug.Log("Game FPS: " + m_strFps);
 		}
 	}
 }

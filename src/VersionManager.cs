@@ -47,7 +47,7 @@ public class VersionManager : MonoBehaviour {
 			_sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 			// If DNS or the connect throws, no callback ever sets the flags, so the timed fallback
 			// below is what lets the menu still load.
-			IAsyncResult result = _sock.BeginConnect(end, new AsyncCallback(this.connectCallback), _sock);
+			_sock.BeginConnect(end, new AsyncCallback(this.connectCallback), _sock);
 		}catch(System.Exception ex){
 			Debug.Log(ex.ToString());
 		}
@@ -83,7 +83,7 @@ public class VersionManager : MonoBehaviour {
 		// Plain request line with no HTTP version or headers; _app goes into the query unescaped.
 		byte[] msg = Encoding.ASCII.GetBytes("GET " + "/ver?a=" + _app + "\r\n");
 		try{
-			IAsyncResult result = sock.BeginSend(msg,0,msg.Length, 0, new AsyncCallback(this.sendCallback), sock);
+			sock.BeginSend(msg,0,msg.Length, 0, new AsyncCallback(this.sendCallback), sock);
 		}catch(System.Exception ex){
 			Debug.Log(ex.ToString());
 			SetCheckFOADone();
@@ -102,7 +102,7 @@ public class VersionManager : MonoBehaviour {
 		// The reply is read in one receive of at most 1024 bytes; anything longer is cut off.
 		StateObject so = new StateObject(1024, sock);
 		try{
-			IAsyncResult result = sock.BeginReceive(so.sBuffer, 0, so.sBuffer.Length, 0, new AsyncCallback(this.receiveCallback), so);
+			sock.BeginReceive(so.sBuffer, 0, so.sBuffer.Length, 0, new AsyncCallback(this.receiveCallback), so);
 		}catch(System.Exception ex){
 			Debug.Log(ex.ToString());
 		}
