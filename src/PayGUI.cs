@@ -27,7 +27,7 @@ public class PayGUI : BuyGUIBase {
 			//Buy			
 			storeManager.OperateMoney(-Config.BUY_MAP_MONEY);
 			sceneMap.UnLockMap();
-			base.gameObject.SendMessage("Unlockmap",sceneMap.maplock.transform.position);
+			gameObject.SendMessage("Unlockmap",sceneMap.maplock.transform.position);
 			Exit();		
 			CloseCamera();
 		}	
