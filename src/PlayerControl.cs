@@ -33,10 +33,10 @@ public class PlayerControl : MonoBehaviour
     {
         // Pause zone: top 10 % of the screen height, or top 20 % when ads are on, within the left
         // tenth of the width.
-        float b = 0.9f;
+        float pauseLine = 0.9f;
         if (GlobalConfig.AdEnabled)
         {
-            b = 0.8f;
+            pauseLine = 0.8f;
         }
         if (Input.touchCount > 0 && !Config.Pause && Config.bTouch)
         {
@@ -46,7 +46,7 @@ public class PlayerControl : MonoBehaviour
                 Touch touch = touches[i];
                 if (touch.phase == TouchPhase.Began)
                 {
-                    if (touch.position.y > Screen.height * b && touch.position.x < Screen.width / 10)
+                    if (touch.position.y > Screen.height * pauseLine && touch.position.x < Screen.width / 10)
                     {
                         playerStatus.GamePasue();
                         // Returning here skips any other touches in the same frame.
